@@ -1,0 +1,21 @@
+using UnityEngine;
+
+[System.Serializable]
+
+public class Music : MonoBehaviour {
+
+    // Use this for initialization
+    public void Start() {
+        
+    }
+
+    // Update is called once per frame
+    public void Update() {
+        if (PokerKingdoms.instance.PlayMusic()) {
+            ((AudioSource)GetComponent<AudioSource>()).mute = false;
+        }
+        else {
+            ((AudioSource)GetComponent<AudioSource>()).mute = true;
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LoadLevelAction : MonoBehaviour
+{
+	public level_hash skillLevel;
+	private Behaviour_Button button;
+	private SocialFeatures social;
+
+	public void Start()
+	{
+		button = (Behaviour_Button)this.GetComponent(typeof(Behaviour_Button));
+		social = (SocialFeatures)GameObject.Find("Social Features").GetComponent(typeof(SocialFeatures));
+	}
+
+	public void Update()
+	{
+		if (button.ButtonPressed())
+		{
+			social.CreateAd();
+
+			var _PLAYER = (Behaviour_Player)GameObject.Find("Player").GetComponent(typeof(Behaviour_Player));
+			var _TABLE = (Behaviour_Table)GameObject.Find("Table").GetComponent(typeof(Behaviour_Table));
+
+			_PLAYER.credits = 1000;
+
+			var targ = GameObject.Find("Camera Target Game");
+			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).MoveTo(targ.transform.position, 1, ((Behaviour_Camera)PokerKingdoms.instance.mainCameraScript.GetComponent(typeof(Behaviour_Camera))).selectCurve);
+			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).ScaleTo(targ.transform.localScale.x, 1, ((Behaviour_Camera)PokerKingdoms.instance.mainCameraScript.GetComponent(typeof(Behaviour_Camera))).selectCurve.x);
+
+			_TABLE.skillLevel = skillLevel;
+			_TABLE.handsRemaining = 30;
+			_TABLE.Init();
+
+			var ev = new GALevel(skillLevel.ToString());
+			GoogleAnalytics.instance.Add(ev);
+			GoogleAnalytics.instance.Dispatch();
+		}
+	}
+}

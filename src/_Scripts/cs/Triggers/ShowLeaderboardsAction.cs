@@ -1,0 +1,27 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ShowLeaderboardsAction : MonoBehaviour
+{
+	private Behaviour_Button button;
+	private SocialFeatures social;
+
+	public void Start()
+	{
+		button = (Behaviour_Button)this.GetComponent(typeof(Behaviour_Button));
+		social = (SocialFeatures)GameObject.Find("Social Features").GetComponent(typeof(SocialFeatures));
+	}
+
+	public void Update()
+	{
+		if (social.Authenticated())
+			((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).enabled = true;
+		else
+			((SpriteRenderer)this.GetComponent(typeof(SpriteRenderer))).enabled = false;
+
+		if (button.ButtonPressed())
+		{
+			social.ShowLeaderboard();
+		}
+	}
+}
