@@ -1,16 +1,13 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class PlayerTests
 {
 	[Fact]
 	public void FinishedGameScoreIsKeptPerSkillLevelAsHighScore()
 	{
-		PlayerLoop.LoadScene(Path.GetTempFileName());
-		Behaviour_Player player = new GameObject("Player").AddComponent<Behaviour_Player>();
+		Game.Start();
+		Behaviour_Player player = PokerKingdoms.instance.playerScript;
 
 		player.PostScore(1200, level_hash.FREEPLAY_EASY);
 		player.PostScore(800, level_hash.FREEPLAY_EASY);
