@@ -64,6 +64,7 @@ public class Behaviour_Table : MonoBehaviour {
 		hands_counter = ((TextMesh)GameObject.Find ("HandsText").GetComponent (typeof(TextMesh)));
 		credits_counter = ((TextMesh)GameObject.Find ("CreditsText").GetComponent (typeof(TextMesh)));	
 		highscore_counter = ((TextMesh)GameObject.Find ("HighScoreText").GetComponent (typeof(TextMesh)));
+		social = (SocialFeatures)GameObject.Find ("Social Features").GetComponent (typeof(SocialFeatures));
 		grid = new GameObject[xSize, ySize];
 		grid_cards = new GameObject[xSize, ySize];
 		for (int y = 0; y != ySize; y += 1) {
@@ -150,6 +151,7 @@ public class Behaviour_Table : MonoBehaviour {
 
 	public void EvaluateGame() {
 		playing = false;
+		CheckAchievement ();
 		tableTimer.Stop();
 		GoogleAnalytics.instance.Add(tableTimer);
 		GoogleAnalytics.instance.Dispatch();

@@ -123,6 +123,8 @@ public class SocialFeatures : MonoBehaviour
 			Debug.Log("Authenticated");
 		else
 			Debug.Log("Authentication Failed");
+		if (success)
+			UpdateScores();
 	}
 
 	public void UpdateScores()
@@ -130,7 +132,7 @@ public class SocialFeatures : MonoBehaviour
 		var _PLAYER = (Behaviour_Player)GameObject.Find("Player").GetComponent(typeof(Behaviour_Player));
 		foreach (DictionaryEntry x in leaderboards)
 			PostScore(
-				_PLAYER.GetScore(x),
+				_PLAYER.GetScore(x.Key),
 				x.Key
 			);
 	}
