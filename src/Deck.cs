@@ -50,7 +50,9 @@ public class Behaviour_Deck : MonoBehaviour {
 	public GameObject GetCard(int suit, int face){
 		GameObject bought = specialDeck[0];
 		specialDeck.RemoveAt(0);
-		specialDeck.Add(bought);
+		// the bought card is used up (a hand destroys it): a new one takes its place
+		specialDeck.Add((GameObject)Instantiate(bought, transform.position, Quaternion.Euler(0, 0, 0)));
+		specialDeck[specialDeck.Count - 1].transform.parent = transform;
 		((Behaviour_Card)bought.GetComponent(typeof(Behaviour_Card))).SetSuit(suit);
 		((Behaviour_Card)bought.GetComponent(typeof(Behaviour_Card))).SetFace(face);
 		((Behaviour_Card)bought.GetComponent(typeof(Behaviour_Card))).SetSpecial();

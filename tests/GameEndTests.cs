@@ -7,6 +7,7 @@ public class GameEndTests
 	[Theory]
 	[InlineData(0, 1000, "You scored: 1000", true)]
 	[InlineData(30, -1, "You ran out of credits", false)]
+	[InlineData(0, -1, "You ran out of credits", false)]
 	public void GameEndsWhenNoHandsRemainOrCreditsRunOut(int handsRemaining, int credits, string message, bool won)
 	{
 		Game.Start();
@@ -18,6 +19,7 @@ public class GameEndTests
 		PokerKingdoms.instance.playerScript.credits = credits;
 		Game.Run("wait 2");
 
+		Assert.Single(GameObject.FindGameObjectsWithTag("Stats"));
 		Assert.Equal(message, Game.Text("Stats Screen(Clone)/Score Text"));
 		Assert.Equal(won, GameObject.Find("Stats Screen(Clone)/victory").GetComponent<SpriteRenderer>().enabled);
 		Assert.Equal(!won, GameObject.Find("Stats Screen(Clone)/defeat").GetComponent<SpriteRenderer>().enabled);
@@ -63,7 +65,6 @@ public class GameEndTests
 		Assert.Equal(GameObject.Find("Camera Target Menu").transform.position, Camera.main.transform.position);
 		Assert.Equal(6, Camera.main.orthographicSize);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Stats"));
-		if (way == "Menu")
-			Assert.Null(GameObject.Find("Ad Banner(Clone)"));
+		Assert.Null(GameObject.Find("Ad Banner(Clone)"));
 	}
 }

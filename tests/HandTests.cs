@@ -109,6 +109,25 @@ public class HandTests
 		Assert.Equal(joker, Game.OnTable().Any(card => card.IsJoker() && card.IsSpecial()));
 	}
 
+	// The special deck holds 25 jokers; one used in a hand is destroyed, and the next is still dealt.
+	[Fact]
+	public void JokersAreStillDealtAfterTheSpecialDeckGoesRound()
+	{
+		Game.Start();
+		Game.Play("Easy");
+
+		for (int hand = 0; hand < 26; hand++)
+		{
+			PokerKingdoms.instance.tableScript.handsRemaining = 30;
+			PokerKingdoms.instance.dealerScript.dealSpecial = true;
+			Game.MakeHand("S7 C9 D4 HJ S2", false);
+			Game.Run("wait 200");
+		}
+
+		Assert.Equal(36, Game.OnTable().Count(card => card.tween.AtMoveTarget()));
+		Assert.True(Game.Card(0, 0).IsSpecial());
+	}
+
 	[Theory]
 	[InlineData("S0 SJ SQ SK SA", hands.ROYAL_FLUSH)]
 	[InlineData("H5 H6 H7 H8 H9", hands.STRAIGHT_FLUSH)]
@@ -116,10 +135,12 @@ public class HandTests
 	[InlineData("S7 C7 D7 H7 S2", hands.FOUR_OF_KIND)]
 	[InlineData("S7 C7 D7 *J S2", hands.FOUR_OF_KIND)]
 	[InlineData("S7 C7 D7 H2 S2", hands.FULL_HOUSE)]
+	[InlineData("S7 C7 *J H2 S2", hands.FULL_HOUSE)]
 	[InlineData("D2 D5 D9 DJ DK", hands.FLUSH)]
 	[InlineData("SA C2 D3 H4 S5", hands.STRAIGHT)]
 	[InlineData("S0 CJ DQ HK SA", hands.STRAIGHT)]
 	[InlineData("S7 C7 D7 H2 S4", hands.THREE_OF_KIND)]
+	[InlineData("S7 C7 *J H9 S2", hands.THREE_OF_KIND)]
 	[InlineData("S7 C7 D4 H4 S2", hands.TWO_PAIR)]
 	[InlineData("S7 C7 D4 H9 S2", hands.PAIR)]
 	[InlineData("S7 C9 D4 HJ S2", hands.HIGH_CARD)]

@@ -31,6 +31,21 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void FourOfAKindUnlocksItsOwnAchievement()
+	{
+		Game.Start();
+		Game.Tap("Sign In");
+		Game.Play("Easy");
+
+		Game.MakeHand("S7 C7 D7 H7 S2", false);
+		Game.Tap("Menu");
+		Game.Run("wait 40");
+		Game.Tap("Achievements");
+
+		Assert.Equal("Achievements: ACHIEVEMENT_ID_14 100%", Shown("Achievements"));
+	}
+
+	[Fact]
 	public void SigningInAfterAWonGamePostsItsScore()
 	{
 		Game.Start();

@@ -406,7 +406,9 @@ public class Behaviour_Hand : MonoBehaviour
 	public bool IsFullHouse()
 	{
 		Debug.Log("IsFullHouse:" + jokerCount);
-		return IsThreeOfKind() && IsPair();
+		// taken before IsThreeOfKind uses the joker: a joker that makes three of a kind from a pair leaves a second pair to find
+		int pairs = jokerCount + 1;
+		return IsThreeOfKind() && CountOfKind(2, pairs);
 	}
 
 	public bool IsStraight()

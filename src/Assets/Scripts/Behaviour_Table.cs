@@ -115,11 +115,11 @@ public class Behaviour_Table : MonoBehaviour {
 				Debug.Log ("no bet");
 				EvaluateGame ();
 			}
-			if (handsRemaining == 0) {
+			else if (handsRemaining == 0) {
 				Debug.Log ("no handsRemaining");
 				EvaluateGame ();
 			}
-			if (timer == 0) {
+			else if (timer == 0) {
 				Debug.Log ("no time");
 				EvaluateGame ();
 			}

@@ -12,7 +12,7 @@ public class SocialFeatures : MonoBehaviour
 		{achieve_hash.ROYAL_FLUSH, "ACHIEVEMENT_ID_01"},
 		{achieve_hash.STRAIGHT_FLUSH, "ACHIEVEMENT_ID_02"},
 		{achieve_hash.FIVE_OF_KIND, "ACHIEVEMENT_ID_03"},
-		{achieve_hash.FOUR_OF_KIND, "ACHIEVEMENT_ID_03"},
+		{achieve_hash.FOUR_OF_KIND, "ACHIEVEMENT_ID_14"},
 		{achieve_hash.FULL_HOUSE, "ACHIEVEMENT_ID_04"},
 		{achieve_hash.FLUSH, "ACHIEVEMENT_ID_05"},
 		{achieve_hash.STRAIGHT, "ACHIEVEMENT_ID_06"},
@@ -61,6 +61,8 @@ public class SocialFeatures : MonoBehaviour
 		//Back key
 		if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
 		{
+			DestroyAd();
+
 			var targ = GameObject.Find("Camera Target Menu");
 			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).MoveTo(targ.transform.position, 1, ((Behaviour_Camera)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Camera))).selectCurve);
 			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).ScaleTo(targ.transform.localScale.x, 1, ((Behaviour_Camera)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Camera))).selectCurve.x);
