@@ -127,14 +127,14 @@ public class Behaviour_Dealer : MonoBehaviour {
 	}
 	
 	public void ShuffleFlip(){
-		List<bool> new_cards = new List<bool>();
+		List<bool> new_flips = new List<bool>();
 		
 		while(flipDeck.Count > 0){
 			int rand = Random.Range(0, flipDeck.Count);
-			new_cards.Add(flipDeck[rand]);
+			new_flips.Add(flipDeck[rand]);
 			flipDeck.RemoveAt(rand);
 		}
 		
-		flipDeck = new_cards;
+		flipDeck = new_flips;
 	}
 }

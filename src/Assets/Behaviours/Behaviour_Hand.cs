@@ -176,8 +176,8 @@ public class Behaviour_Hand : MonoBehaviour
 						AudioSource.PlayClipAtPoint(multiplierSound, hand[i].transform.position);
 					multiplier++;
 					
-					GameObject m = (GameObject)Instantiate(multiplierPrefab, hand[i].transform.position, Quaternion.Euler(0, 0, 0));
-					m.GetComponent<Behaviour_Multiplier>().SetValue(multiplier);
+					GameObject newMultiplier = (GameObject)Instantiate(multiplierPrefab, hand[i].transform.position, Quaternion.Euler(0, 0, 0));
+					newMultiplier.GetComponent<Behaviour_Multiplier>().SetValue(multiplier);
 					if(multiplier == 6)
 					    multiplier = 10;
 					
@@ -192,18 +192,18 @@ public class Behaviour_Hand : MonoBehaviour
 		
 		if(i == hand.Count && !showing)
 		{
-			Behaviour_Chipsplosion p = (Behaviour_Chipsplosion)GameObject.Find("Particle Chips").GetComponent(typeof(Behaviour_Chipsplosion));
+			Behaviour_Chipsplosion chips = (Behaviour_Chipsplosion)GameObject.Find("Particle Chips").GetComponent(typeof(Behaviour_Chipsplosion));
 			
 			score = score * multiplier * GetMultiplier();
-			p.Trigger(score);
+			chips.Trigger(score);
 			
 			PokerKingdoms.instance.playerScript.credits += score;
 			
 			if(currentHand == hands.ROYAL_FLUSH)
 				PokerKingdoms.instance.dealerScript.dealSpecial = true;
 				
-			GAEvent g = new GAEvent("FreePlayHand", "Created", currentHand.ToString(), score);
-			GoogleAnalytics.instance.Add(g);
+			GAEvent handEvent = new GAEvent("FreePlayHand", "Created", currentHand.ToString(), score);
+			GoogleAnalytics.instance.Add(handEvent);
 			GoogleAnalytics.instance.Dispatch();
 			
 			state = state_enum.SHOWING;
@@ -216,20 +216,20 @@ public class Behaviour_Hand : MonoBehaviour
 		{
 			Debug.Log("Removing Cards");
 			
-			GameObject t = hand[hand.Count - 1];
-			((Behaviour_Card)t.GetComponent(typeof(Behaviour_Card))).PopOut();
+			GameObject card = hand[hand.Count - 1];
+			((Behaviour_Card)card.GetComponent(typeof(Behaviour_Card))).PopOut();
 			
 			hand.RemoveAt(hand.Count - 1);
 			
-			if(!((Behaviour_Card)t.GetComponent(typeof(Behaviour_Card))).IsSpecial())
+			if(!((Behaviour_Card)card.GetComponent(typeof(Behaviour_Card))).IsSpecial())
 			{
-				PokerKingdoms.instance.dealerScript.AddCard(t);
-				((Behaviour_Tween)t.GetComponent(typeof(Behaviour_Tween))).MoveTo(PokerKingdoms.instance.deck.transform.position, 1, showCurve);
-				((Behaviour_Tween)t.GetComponent(typeof(Behaviour_Tween))).RotateTo(new Vector3(0, 180, 0), 1, showCurve.x);
-				((Behaviour_Card)t.GetComponent(typeof(Behaviour_Card))).OnMove();
+				PokerKingdoms.instance.dealerScript.AddCard(card);
+				((Behaviour_Tween)card.GetComponent(typeof(Behaviour_Tween))).MoveTo(PokerKingdoms.instance.deck.transform.position, 1, showCurve);
+				((Behaviour_Tween)card.GetComponent(typeof(Behaviour_Tween))).RotateTo(new Vector3(0, 180, 0), 1, showCurve.x);
+				((Behaviour_Card)card.GetComponent(typeof(Behaviour_Card))).OnMove();
 			} else
 			{
-				Destroy(t);
+				Destroy(card);
 			}
 		}
 		
@@ -346,8 +346,8 @@ public class Behaviour_Hand : MonoBehaviour
 		}
 		
 		// is face down
-		bool specialEight = faceDown.IsMatch(handChar);
-		if(specialEight)
+		bool blindHand = faceDown.IsMatch(handChar);
+		if(blindHand)
 		{
 			PokerKingdoms.instance.dealerScript.dealSpecial = true;
 		    Debug.Log("Blind Hand");
@@ -355,7 +355,7 @@ public class Behaviour_Hand : MonoBehaviour
 		
 		if(currentHand == hands.ROYAL_FLUSH)
 		{
-			if(specialEight)
+			if(blindHand)
 				PokerKingdoms.instance.socialScript.UnlockAchievement(achieve_hash.BLIND_LUCK);
 		}
 	}

@@ -69,19 +69,19 @@ public class Behaviour_Tween : MonoBehaviour
 	}
 
 	public float GetPositionTime() {
-		float startTime = (Time.fixedTime - move_start_time);
-		return (startTime >= move_duration) ? 1 : startTime / move_duration;
+		float elapsed = (Time.fixedTime - move_start_time);
+		return (elapsed >= move_duration) ? 1 : elapsed / move_duration;
 	}
 
 	public void TweenPosition() {
-		float position = GetPositionTime ();
-		if (position < 1) { //tween X
-			float x = Mathf.Lerp (move_start_x, move_target_x, move_curve.x.Evaluate (position));
+		float progress = GetPositionTime ();
+		if (progress < 1) { //tween X
+			float x = Mathf.Lerp (move_start_x, move_target_x, move_curve.x.Evaluate (progress));
 			Vector3 temp_position = transform.position;
 			temp_position.x = x;
 			transform.position = temp_position;
 
-			float y = Mathf.Lerp (move_start_y, move_target_y, move_curve.y.Evaluate (position));
+			float y = Mathf.Lerp (move_start_y, move_target_y, move_curve.y.Evaluate (progress));
 			Vector3 temp_position2 = transform.position;
 			temp_position2.y = y;
 			transform.position = temp_position2;
@@ -103,14 +103,14 @@ public class Behaviour_Tween : MonoBehaviour
 	}
 
 	public float GetScaleTime() {
-		float startTime = (Time.fixedTime - scale_start_time);
-		return (startTime >= scale_duration) ? 1 : startTime / scale_duration;
+		float elapsed = (Time.fixedTime - scale_start_time);
+		return (elapsed >= scale_duration) ? 1 : elapsed / scale_duration;
 	}
 
 	public void TweenScale() {
-		float position = GetScaleTime ();
-		if (position < 1) {
-			float s = Mathf.Lerp (scale_start, scale_target, scale_curve.Evaluate (position));
+		float progress = GetScaleTime ();
+		if (progress < 1) {
+			float s = Mathf.Lerp (scale_start, scale_target, scale_curve.Evaluate (progress));
 			transform.localScale = new Vector3 (s, s, s);
 		} else {
 			transform.localScale = new Vector3 ( scale_target, scale_target, scale_target);
@@ -120,17 +120,17 @@ public class Behaviour_Tween : MonoBehaviour
 	}
 
 	public float GetColorTime() {
-		float startTime = (Time.fixedTime - color_start_time);
-		return (startTime >= color_duration) ? 1 : startTime / color_duration;
+		float elapsed = (Time.fixedTime - color_start_time);
+		return (elapsed >= color_duration) ? 1 : elapsed / color_duration;
 	}
 
 	public void TweenColor() {
-		float position = GetColorTime ();
-		if (position < 1) {
-			float r = Mathf.Lerp (color_start.r, color_target.r, color_curve.Evaluate (position));
-			float g = Mathf.Lerp (color_start.g, color_target.g, color_curve.Evaluate (position));
-			float b = Mathf.Lerp (color_start.b, color_target.b, color_curve.Evaluate (position));
-			float a = Mathf.Lerp (color_start.a, color_target.a, color_curve.Evaluate (position));
+		float progress = GetColorTime ();
+		if (progress < 1) {
+			float r = Mathf.Lerp (color_start.r, color_target.r, color_curve.Evaluate (progress));
+			float g = Mathf.Lerp (color_start.g, color_target.g, color_curve.Evaluate (progress));
+			float b = Mathf.Lerp (color_start.b, color_target.b, color_curve.Evaluate (progress));
+			float a = Mathf.Lerp (color_start.a, color_target.a, color_curve.Evaluate (progress));
 			((SpriteRenderer)gameObject.GetComponent (typeof(SpriteRenderer))).color = new Color (r, g, b, a);
 		}else {
 			((SpriteRenderer)gameObject.GetComponent (typeof(SpriteRenderer))).color = color_target;
@@ -139,14 +139,14 @@ public class Behaviour_Tween : MonoBehaviour
 		}
 	}
 	public float GetRotationTime() {
-		float startTime = (Time.fixedTime - rotate_start_time);
-		return (startTime >= rotate_duration) ? 1 : startTime / rotate_duration;
+		float elapsed = (Time.fixedTime - rotate_start_time);
+		return (elapsed >= rotate_duration) ? 1 : elapsed / rotate_duration;
 	}
 
 	public void TweenRotation() {
-		float position = GetRotationTime ();
-		if (position < 1) {
-			transform.rotation = Quaternion.Euler (Mathf.Lerp (rotate_start_x, rotate_target_x, rotate_curve.Evaluate (position)), Mathf.Lerp (rotate_start_y, rotate_target_y, rotate_curve.Evaluate (position)), Mathf.Lerp (rotate_start_z, rotate_target_z, rotate_curve.Evaluate (position)));
+		float progress = GetRotationTime ();
+		if (progress < 1) {
+			transform.rotation = Quaternion.Euler (Mathf.Lerp (rotate_start_x, rotate_target_x, rotate_curve.Evaluate (progress)), Mathf.Lerp (rotate_start_y, rotate_target_y, rotate_curve.Evaluate (progress)), Mathf.Lerp (rotate_start_z, rotate_target_z, rotate_curve.Evaluate (progress)));
 		}else {
 			transform.rotation = Quaternion.Euler (rotate_target_x, rotate_target_y, rotate_target_z);
 			rotate_start_x = rotate_target_x;

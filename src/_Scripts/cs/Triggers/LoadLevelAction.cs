@@ -19,18 +19,18 @@ public class LoadLevelAction : MonoBehaviour
 		{
 			social.CreateAd();
 
-			var _PLAYER = (Behaviour_Player)GameObject.Find("Player").GetComponent(typeof(Behaviour_Player));
-			var _TABLE = (Behaviour_Table)GameObject.Find("Table").GetComponent(typeof(Behaviour_Table));
+			var player = (Behaviour_Player)GameObject.Find("Player").GetComponent(typeof(Behaviour_Player));
+			var table = (Behaviour_Table)GameObject.Find("Table").GetComponent(typeof(Behaviour_Table));
 
-			_PLAYER.credits = 1000;
+			player.credits = 1000;
 
 			var targ = GameObject.Find("Camera Target Game");
 			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).MoveTo(targ.transform.position, 1, ((Behaviour_Camera)PokerKingdoms.instance.mainCameraScript.GetComponent(typeof(Behaviour_Camera))).selectCurve);
 			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).ScaleTo(targ.transform.localScale.x, 1, ((Behaviour_Camera)PokerKingdoms.instance.mainCameraScript.GetComponent(typeof(Behaviour_Camera))).selectCurve.x);
 
-			_TABLE.skillLevel = skillLevel;
-			_TABLE.handsRemaining = 30;
-			_TABLE.Init();
+			table.skillLevel = skillLevel;
+			table.handsRemaining = 30;
+			table.Init();
 
 			var ev = new GALevel(skillLevel.ToString());
 			GoogleAnalytics.instance.Add(ev);

@@ -13,15 +13,15 @@ public class PlayAgainAction : MonoBehaviour
 
 	public void OnMouseUp()
 	{
-		var _TABLE = (Behaviour_Table)GameObject.Find("Table").GetComponent(typeof(Behaviour_Table));
-		var _PLAYER = (Behaviour_Player)GameObject.Find("Player").GetComponent(typeof(Behaviour_Player));
+		var table = (Behaviour_Table)GameObject.Find("Table").GetComponent(typeof(Behaviour_Table));
+		var player = (Behaviour_Player)GameObject.Find("Player").GetComponent(typeof(Behaviour_Player));
 
-		_TABLE.ResetTable();
+		table.ResetTable();
 
-		_PLAYER.credits = 1000;
-		_TABLE.handsRemaining = 30;
+		player.credits = 1000;
+		table.handsRemaining = 30;
 
-		_TABLE.Init();
+		table.Init();
 
 		Destroy(transform.parent.gameObject);
 	}

@@ -6,7 +6,7 @@ using GooglePlayGames;
 [System.Serializable]
 public class SocialFeatures : MonoBehaviour
 {
-	//Hash of achievements keyed by id from achive_hash
+	//Hash of achievements keyed by id from achieve_hash
 	[System.NonSerialized]
 	public static Hash achievements = new Hash {
 		{achieve_hash.ROYAL_FLUSH, "ACHIEVEMENT_ID_01"},
@@ -131,11 +131,11 @@ public class SocialFeatures : MonoBehaviour
 
 	public void UpdateScores()
 	{
-		var _PLAYER = (Behaviour_Player)GameObject.Find("Player").GetComponent(typeof(Behaviour_Player));
-		foreach (DictionaryEntry x in leaderboards)
+		var player = (Behaviour_Player)GameObject.Find("Player").GetComponent(typeof(Behaviour_Player));
+		foreach (DictionaryEntry leaderboard in leaderboards)
 			PostScore(
-				_PLAYER.GetScore(x.Key),
-				x.Key
+				player.GetScore(leaderboard.Key),
+				leaderboard.Key
 			);
 	}
 
