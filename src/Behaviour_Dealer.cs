@@ -46,8 +46,7 @@ public class Behaviour_Dealer : MonoBehaviour {
 		flipDiscard = new List<bool>();
 
         for (int i = 0; i < 7; i++) {
-            int rand = i;
-            if (rand < chance) {
+            if (i < chance) {
                 flipDeck.Add(true);
             }
             else {

@@ -12,10 +12,10 @@ public class Music : MonoBehaviour {
     // Update is called once per frame
     public void Update() {
         if (PokerKingdoms.instance.PlayMusic()) {
-            ((AudioSource)GetComponent<AudioSource>()).mute = false;
+            GetComponent<AudioSource>().mute = false;
         }
         else {
-            ((AudioSource)GetComponent<AudioSource>()).mute = true;
+            GetComponent<AudioSource>().mute = true;
         }
     }
 }

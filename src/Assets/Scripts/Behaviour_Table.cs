@@ -202,8 +202,7 @@ public class Behaviour_Table : MonoBehaviour {
 		for (int y = 0; y != ySize; y += 1) {
 			for (int x = 0; x != xSize; x += 1) {
 				if (grid_cards [x, y] != null && grid_cards [x, y].GetInstanceID () == card.GetInstanceID ()) {
-					int[] position = {x, y};
-					return position;
+					return new int[] {x, y};
 				}
 			}
 		}

@@ -45,7 +45,7 @@ public class Behaviour_Tween : MonoBehaviour
 		scale_target = transform.localScale.x;
 		spriteRenderer = (SpriteRenderer)GetComponent (typeof(SpriteRenderer));
 		if (spriteRenderer)
-			color_target = ((SpriteRenderer)transform.GetComponent (typeof(SpriteRenderer))).color;
+			color_target = spriteRenderer.color;
 		rotate_target_x = transform.rotation.eulerAngles.x;
 		rotate_target_y = transform.rotation.eulerAngles.y;
 		rotate_target_z = transform.rotation.eulerAngles.z;
@@ -77,24 +77,10 @@ public class Behaviour_Tween : MonoBehaviour
 		float progress = GetPositionTime ();
 		if (progress < 1) { //tween X
 			float x = Mathf.Lerp (move_start_x, move_target_x, move_curve.x.Evaluate (progress));
-			Vector3 temp_position = transform.position;
-			temp_position.x = x;
-			transform.position = temp_position;
-
 			float y = Mathf.Lerp (move_start_y, move_target_y, move_curve.y.Evaluate (progress));
-			Vector3 temp_position2 = transform.position;
-			temp_position2.y = y;
-			transform.position = temp_position2;
+			transform.position = new Vector3 (x, y, transform.position.z);
 		} else {
-			float x = move_target_x;
-			Vector3 temp_position = transform.position;
-			temp_position.x = x;
-			transform.position = temp_position;
-
-			float y = move_target_y;
-			Vector3 temp_position2 = transform.position;
-			temp_position2.y = y;
-			transform.position = temp_position2;
+			transform.position = new Vector3 (move_target_x, move_target_y, transform.position.z);
 
 			move_start_x = move_target_x;
 			move_start_y = move_target_y;	
@@ -131,9 +117,9 @@ public class Behaviour_Tween : MonoBehaviour
 			float g = Mathf.Lerp (color_start.g, color_target.g, color_curve.Evaluate (progress));
 			float b = Mathf.Lerp (color_start.b, color_target.b, color_curve.Evaluate (progress));
 			float a = Mathf.Lerp (color_start.a, color_target.a, color_curve.Evaluate (progress));
-			((SpriteRenderer)gameObject.GetComponent (typeof(SpriteRenderer))).color = new Color (r, g, b, a);
+			spriteRenderer.color = new Color (r, g, b, a);
 		}else {
-			((SpriteRenderer)gameObject.GetComponent (typeof(SpriteRenderer))).color = color_target;
+			spriteRenderer.color = color_target;
 			color_start = color_target;
 			color_at_target = true;
 		}

@@ -25,8 +25,8 @@ public class LoadLevelAction : MonoBehaviour
 			player.credits = 1000;
 
 			var targ = GameObject.Find("Camera Target Game");
-			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).MoveTo(targ.transform.position, 1, ((Behaviour_Camera)PokerKingdoms.instance.mainCameraScript.GetComponent(typeof(Behaviour_Camera))).selectCurve);
-			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).ScaleTo(targ.transform.localScale.x, 1, ((Behaviour_Camera)PokerKingdoms.instance.mainCameraScript.GetComponent(typeof(Behaviour_Camera))).selectCurve.x);
+			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).MoveTo(targ.transform.position, 1, PokerKingdoms.instance.mainCameraScript.selectCurve);
+			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).ScaleTo(targ.transform.localScale.x, 1, PokerKingdoms.instance.mainCameraScript.selectCurve.x);
 
 			table.skillLevel = skillLevel;
 			table.handsRemaining = 30;

@@ -64,8 +64,8 @@ public class SocialFeatures : MonoBehaviour
 			DestroyAd();
 
 			var targ = GameObject.Find("Camera Target Menu");
-			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).MoveTo(targ.transform.position, 1, ((Behaviour_Camera)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Camera))).selectCurve);
-			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).ScaleTo(targ.transform.localScale.x, 1, ((Behaviour_Camera)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Camera))).selectCurve.x);
+			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).MoveTo(targ.transform.position, 1, PokerKingdoms.instance.mainCameraScript.selectCurve);
+			((Behaviour_Tween)PokerKingdoms.instance.mainCamera.GetComponent(typeof(Behaviour_Tween))).ScaleTo(targ.transform.localScale.x, 1, PokerKingdoms.instance.mainCameraScript.selectCurve.x);
 
 			var objs = GameObject.FindGameObjectsWithTag("Stats");
 			foreach (GameObject obj in objs)
