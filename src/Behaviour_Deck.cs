@@ -34,7 +34,7 @@ public class Behaviour_Deck : MonoBehaviour {
 		
 		for (int i = 0; i < 25; i++) {
 			
-            newCard = (GameObject)Instantiate(cardPrefab, transform.position, Quaternion.Euler(0, 0, 0));
+            newCard = (GameObject)Instantiate(cardPrefab, transform.position, Quaternion.identity);
 			newCard.transform.localScale = PokerKingdoms.instance.table.transform.localScale;
 			newCard.transform.parent = transform;
 			
@@ -51,7 +51,7 @@ public class Behaviour_Deck : MonoBehaviour {
 		GameObject bought = specialDeck[0];
 		specialDeck.RemoveAt(0);
 		// the bought card is used up (a hand destroys it): a new one takes its place
-		specialDeck.Add((GameObject)Instantiate(bought, transform.position, Quaternion.Euler(0, 0, 0)));
+		specialDeck.Add((GameObject)Instantiate(bought, transform.position, Quaternion.identity));
 		specialDeck[specialDeck.Count - 1].transform.parent = transform;
 		((Behaviour_Card)bought.GetComponent(typeof(Behaviour_Card))).SetSuit(suit);
 		((Behaviour_Card)bought.GetComponent(typeof(Behaviour_Card))).SetFace(face);

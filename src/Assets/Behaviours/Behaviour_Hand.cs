@@ -169,14 +169,14 @@ public class Behaviour_Hand : MonoBehaviour
 			{
 				if(hand[i].GetComponent<Behaviour_Card>().flipped)
 				{
-					((Behaviour_Tween)hand[i].GetComponent(typeof(Behaviour_Tween))).RotateTo(new Vector3(0, 0, 0), 0.5f, showCurve.x);
+					((Behaviour_Tween)hand[i].GetComponent(typeof(Behaviour_Tween))).RotateTo(Vector3.zero, 0.5f, showCurve.x);
 					((Behaviour_Card)hand[i].GetComponent(typeof(Behaviour_Card))).flipped = false;
 					
 					if(PokerKingdoms.instance.PlaySound())
 						AudioSource.PlayClipAtPoint(multiplierSound, hand[i].transform.position);
 					multiplier++;
 					
-					GameObject newMultiplier = (GameObject)Instantiate(multiplierPrefab, hand[i].transform.position, Quaternion.Euler(0, 0, 0));
+					GameObject newMultiplier = (GameObject)Instantiate(multiplierPrefab, hand[i].transform.position, Quaternion.identity);
 					newMultiplier.GetComponent<Behaviour_Multiplier>().SetValue(multiplier);
 					if(multiplier == 6)
 					    multiplier = 10;

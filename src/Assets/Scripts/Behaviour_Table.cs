@@ -156,7 +156,7 @@ public class Behaviour_Table : MonoBehaviour {
 		GoogleAnalytics.instance.Add(tableTimer);
 		GoogleAnalytics.instance.Dispatch();
 
-		Behaviour_Stats stats = (Behaviour_Stats)((GameObject)Instantiate (statsScreen, new Vector3(0,0,0), Quaternion.identity)).GetComponent (typeof(Behaviour_Stats));
+		Behaviour_Stats stats = (Behaviour_Stats)((GameObject)Instantiate (statsScreen, Vector3.zero, Quaternion.identity)).GetComponent (typeof(Behaviour_Stats));
 		if (PokerKingdoms.instance.playerScript.credits < score_required) {
 			stats.SetMessage ("You ran out of credits");
 			stats.SetStatus (false);
@@ -213,7 +213,7 @@ public class Behaviour_Table : MonoBehaviour {
 	public void AddCard(GameObject card, int x, int y) {
 		((Behaviour_Tween)card.GetComponent (typeof(Behaviour_Tween))).MoveTo (GetGridPosition (x,y), 0.5f, ((Behaviour_Card)card.GetComponent (typeof(Behaviour_Card))).throwCurve);
 		if(((Behaviour_Card)card.GetComponent (typeof(Behaviour_Card))).flipped)((Behaviour_Tween)card.GetComponent (typeof(Behaviour_Tween))).RotateTo (new Vector3(0,180,0), 0.25f, ((Behaviour_Card)card.GetComponent (typeof(Behaviour_Card))).fallCurve.x);
-		else ((Behaviour_Tween)card.GetComponent (typeof(Behaviour_Tween))).RotateTo (new Vector3(0,0,0), 0.25f, ((Behaviour_Card)card.GetComponent (typeof(Behaviour_Card))).fallCurve.x);
+		else ((Behaviour_Tween)card.GetComponent (typeof(Behaviour_Tween))).RotateTo (Vector3.zero, 0.25f, ((Behaviour_Card)card.GetComponent (typeof(Behaviour_Card))).fallCurve.x);
 		grid_cards [x, y] = card;
 	}
 
